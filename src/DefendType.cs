@@ -1,6 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.PopUp;
-using Assets.Scripts.Json;
 
 /// <summary>
 /// Defence mode: surviving until the timer ends is a win, and any enemy entering the position is an

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.PopUp;
-using Assets.Scripts.Json;
 
 public class FindType : AbstractType
 {

@@ -40,8 +40,8 @@ public class TimeTracker : MonoBehaviour
         }
 
         text.text = TimerUtil.timeToString(time);
-        // This runs every frame once time reaches zero, so timerFinished is called repeatedly.
-        if (time <= 0)
+        // Once time reaches zero, timerFinished is called only while the game is not finished.
+        if (time <= 0 && !GameManager.instance.isGameFinished)
         {
             GameManager.instance.timerFinished();
         }

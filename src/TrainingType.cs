@@ -1,6 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.PopUp;
-using Assets.Scripts.Json;
 
 /// <summary>
 /// Training has no win or loss handling here and only shows a hint.
