@@ -1,34 +1,22 @@
-// runs for the nearest target position; a buddy's death does not stop it
-public class RunnerBehavior : AbstractBehavior
+// runs for the nearest target position, aiming again when its way is blocked; it dies as
+// NormalBehavior's enemies do, and a buddy's death does not stop it
+public class RunnerBehavior : NormalBehavior
 {
 	public override void doUpdateAction()
 	{
-		switch (state)
+		if (state == "die")
 		{
-		case "run":
-			moveScript.run();
-			if (moveScript.cantMove())
-			{
-				runForTarget();
-			}
-			break;
-		case "die":
-			timer.startTimer(enemyScript.deadViewTime);
-			if (timer.isTimeFinished())
-			{
-				enemyScript.remove();
-			}
-			break;
-		default:
-			runForTarget();
-			break;
+			base.doUpdateAction();
 		}
-	}
-
-	private void runForTarget()
-	{
-		enemyScript.findAttackTarget();
-		enemyScript.runCommand(enemyScript.getVectorToTarget());
+		else if (state == "run" && !moveScript.cantMove())
+		{
+			moveScript.run();
+		}
+		else
+		{
+			enemyScript.findAttackTarget();
+			enemyScript.runCommand(enemyScript.getVectorToTarget());
+		}
 	}
 
 	public override void doBuddieDiedAction()
