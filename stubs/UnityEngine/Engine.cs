@@ -119,10 +119,6 @@ namespace UnityEngine
                 objects.Remove(gameObject);
                 gameObject.components.ForEach(c => c.destroyed = true);
             }
-            else if (obj is Component component)
-            {
-                component.gameObject.components.Remove(component);
-            }
             obj.destroyed = true;
         }
 
