@@ -173,6 +173,10 @@ public static class Example
 
     public static void buildMenu()
     {
+        GameObject player = create("Player", Vector3.zero);
+        player.tag = "Player";
+        addCollider<CapsuleCollider>(player, new Vector3(0.6f, 1.8f, 0.6f));
+
         for (int i = 0; i < 2; i++)
         {
             GameObject enemy = create("Menu Enemy " + (i + 1), new Vector3(i * 3f, 0f, 10f));
@@ -230,11 +234,11 @@ public static class Example
         {
             shoot(what);
         }
-        else if (line == "ammo")
+        else if (line == "ammo" && lockLabel == null)
         {
             GameManager.instance.ammoFinished();
         }
-        else if (line == "buy aids" || line == "buy armor")
+        else if ((line == "buy aids" || line == "buy armor") && lockLabel != null)
         {
             (what == "aids" ? aidsItem : armorItem).Pay();
         }
@@ -250,12 +254,13 @@ public static class Example
         printState();
     }
 
-    // the nearest living enemy is hit: its body by a bullet, or its head as a head hitbox would
+    // the nearest living enemy (its animator not in the dying state, 3) is hit: its body by a
+    // bullet, or its head as a head hitbox would
     private static void shoot(string part)
     {
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         Vector3 from = player ? player.transform.position : Vector3.zero;
-        Collider target = Physics.OverlapSphere(from, 1000f).Where(c => c.tag == "Enemy" && c.GetComponent<Hit_Body>()).OrderBy(c => Vector3.Distance(c.transform.position, from)).FirstOrDefault();
+        Collider target = Physics.OverlapSphere(from, 1000f).Where(c => c.tag == "Enemy" && c.GetComponent<Hit_Body>() && c.GetComponent<Animator>().GetInteger("state") != 3).OrderBy(c => Vector3.Distance(c.transform.position, from)).FirstOrDefault();
         if (Time.timeScale == 0f)
         {
             Console.WriteLine("Play is paused by a menu");

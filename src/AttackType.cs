@@ -94,19 +94,33 @@ public class AttackType : AbstractType {
 
     public override void timerFinished()
     {
-        // On timeout, business "kill" and "headshot" jobs pay count × earningAmmount through
-        // addMoney, e.g. 7 kills × 100 = 700, and always count as won; every other case is a
-        // timeout loss.
+        // On timeout, business "kill" and "headshot" jobs pay count × earningAmmount in gold or
+        // money as their possibleEarnings says, e.g. 7 kills × 100 = 700, and always count as won;
+        // every other case is a timeout loss.
         if (GameManager.instance.getCurrentLevel().type == Level.LevelType.Business)
         {
             if (GameManager.instance.getCurrentLevel().earningType == "kill")
             {
-                PlayerModel.instance.addMoney(currentKillsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+                if (GameManager.instance.getCurrentLevel().possibleEarnings == "gold")
+                {
+                    PlayerModel.instance.setGold(PlayerModel.instance.getGold() + currentKillsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+                }
+                else
+                {
+                    PlayerModel.instance.addMoney(currentKillsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+                }
                 GameManager.instance.doWinAction();
             }
             else if (GameManager.instance.getCurrentLevel().earningType == "headshot")
             {
-                PlayerModel.instance.addMoney(currentHeadshotsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+                if (GameManager.instance.getCurrentLevel().possibleEarnings == "gold")
+                {
+                    PlayerModel.instance.setGold(PlayerModel.instance.getGold() + currentHeadshotsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+                }
+                else
+                {
+                    PlayerModel.instance.addMoney(currentHeadshotsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+                }
                 GameManager.instance.doWinAction();
             }
             else

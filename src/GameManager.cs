@@ -135,9 +135,9 @@ public class GameManager {
     public void ammoFinished()
     {
         showHint("no ammo");
-        // Running dry fails only non-business Attack and Waves levels; elsewhere it just shows the
-        // hint.
-        if (instance.currentLevel.type != Level.LevelType.Business)
+        // Running dry fails only non-business Attack and Waves levels that are not yet won or lost;
+        // elsewhere it just shows the hint.
+        if (instance.currentLevel.type != Level.LevelType.Business && !isGameFinished)
         {
             if (instance.currentLevel.goalType == Level.GoalType.Attack || instance.currentLevel.goalType == Level.GoalType.Waves)
             {

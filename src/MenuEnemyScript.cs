@@ -85,6 +85,7 @@ public class MenuEnemyScript : MonoBehaviour {
 	public void hitMessage () {
 
 		if (playerRevealed) {
+			getVectorToPlayer();
 			// The vertical part is zeroed so the body only turns around the Y axis.
 			transform.rotation = Quaternion.LookRotation(new Vector3(vectorToPlayer.x, 0, vectorToPlayer.z));
 		}

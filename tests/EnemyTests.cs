@@ -159,6 +159,10 @@ public class EnemyTests
         Play.run("wait 1", "shoot body");
         Assert.Equal(3, Play.find<Animator>("Menu Enemy 1").GetInteger("state"));
         Assert.Equal(5, Play.find<Animator>("Menu Enemy 2").GetInteger("state"));
+        // the next shot passes the dying one and the buddy dies facing the player at the origin
+        Play.run("shoot body");
+        Assert.Equal(3, Play.find<Animator>("Menu Enemy 2").GetInteger("state"));
+        Assert.InRange(Play.find<Transform>("Menu Enemy 2").eulerAngles.y, 196f, 197.5f);
         Play.run("wait 3");
         Assert.Null(GameObject.Find("Menu Enemy 1"));
     }

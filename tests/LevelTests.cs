@@ -87,6 +87,12 @@ public class LevelTests
         output = Play.run("wait 55", "wait 5");
         Assert.Equal(1, Play.count(output, "Win menu"));
         Assert.Equal(200, model.getMoney());
+
+        // a gold job shows and pays gold
+        Play.start(new Level(5, "Gold", Level.LevelType.Business, Level.GoalType.Attack, "city") { earningType = "kill", possibleEarnings = "gold", earningAmmount = 2, gameDuration = 10 });
+        Assert.Contains("[bar 2 |", Play.run("wait 8", "shoot body", "wait 5"));
+        Assert.Equal(2, model.getGold());
+        Assert.Equal(0, model.getMoney());
     }
 
     [Fact]
@@ -194,5 +200,12 @@ public class LevelTests
             Assert.Contains("HUD: no ammo", output);
             Assert.DoesNotContain("Death menu", output);
         }
+
+        // a won mission stays won, and the menu scene has no weapon
+        Play.start("mission", "1");
+        Play.shootUntil("shoot body", "Win menu");
+        Assert.DoesNotContain("Death menu", Play.run("ammo"));
+        Play.start("menu");
+        Assert.Contains("commands:", Play.run("ammo"));
     }
 }

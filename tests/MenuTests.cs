@@ -28,6 +28,10 @@ public class MenuTests
         Play.capture(both.Pay);
         Assert.Equal(100, model.getMoney());
         Assert.Equal(1, model.getAids());
+
+        // a level has no shop
+        Play.start("mission", "1");
+        Assert.Contains("commands:", Play.run("buy aids"));
     }
 
     [Fact]
