@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 public class EnemyScript : MonoBehaviour
 {
@@ -27,13 +25,13 @@ public class EnemyScript : MonoBehaviour
 			// NORMAL and any unlisted value get NormalBehavior.
 			behaviorScript = new NormalBehavior();
 			break;
-		case EnemyScript.Behavior.RUNNER:
+		case Behavior.RUNNER:
 			behaviorScript = new RunnerBehavior();
 			break;
-		case EnemyScript.Behavior.WATCHER:
+		case Behavior.WATCHER:
 			behaviorScript = new WatcherBehavior();
 			break;
-		case EnemyScript.Behavior.ATTACKER:
+		case Behavior.ATTACKER:
 			behaviorScript = new AttackerBehavior();
 			break;
 		}
@@ -68,7 +66,7 @@ public class EnemyScript : MonoBehaviour
 		{
 			// The loop includes this enemy at distance 0, so it is notified too whenever the
 			// radius is positive. A radius of 0 or less notifies no one.
-			if (keyValuePair.Value != null && keyValuePair.Value.transform != null && Vector3.Distance(keyValuePair.Value.transform.position, transform.position) < (float)buddyFeelRadius)
+			if (keyValuePair.Value != null && keyValuePair.Value.transform != null && Vector3.Distance(keyValuePair.Value.transform.position, transform.position) < buddyFeelRadius)
 			{
 				keyValuePair.Value.buddieDiedEvent();
 			}
@@ -86,7 +84,7 @@ public class EnemyScript : MonoBehaviour
 
 	public void findAttackTarget()
 	{
-		targetTransform = EnemyTargetPosition.getNearTargetPosition(this.mTransform.position);
+		targetTransform = EnemyTargetPosition.getNearTargetPosition(mTransform.position);
 		vectorToTarget = (targetTransform.position - mTransform.GetComponent<Collider>().bounds.center).normalized;
 	}
 
@@ -104,7 +102,7 @@ public class EnemyScript : MonoBehaviour
 		Vector3 vector = mTransform.position + new Vector3(0f, 1.5f, 0f);
 		Vector3 vector2 = targetTransform.position + new Vector3(0f, 1.33f, 0f);
 		// Range is measured from the eye point to the target's pivot, not to the raised aim point.
-		if (Vector3.Distance(vector, targetTransform.position) <= this.seeTargetRange)
+		if (Vector3.Distance(vector, targetTransform.position) <= seeTargetRange)
 		{
 			Collider component = targetTransform.GetComponent<Collider>();
 			Vector3 normalized = (vector - vector2).normalized;
@@ -260,7 +258,7 @@ public class EnemyScript : MonoBehaviour
 		{
 			GameManager.instance.registeredEnemies.Remove(GetInstanceID());
 		}
-		Object.Destroy(gameObject);
+		Destroy(gameObject);
 	}
 
 	public string getState()
@@ -326,7 +324,7 @@ public class EnemyScript : MonoBehaviour
 
 	private bool isDead;
 
-	public EnemyScript.Behavior behavior;
+	public Behavior behavior;
 
 	protected AbstractBehavior behaviorScript;
 

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class NormalBehavior : AbstractBehavior
@@ -75,8 +74,8 @@ public class NormalBehavior : AbstractBehavior
 					// Only doBuddieDiedAction resets fireCount. The limit is rolled between 3 and
 					// 5 on every check: counts 1 and 2 always fire, 3 fires unless the roll is
 					// exactly 3, 4 fires about half the time, and 5 or more always runs.
-					this.fireCount++;
-					if ((float)this.fireCount < UnityEngine.Random.Range(this.maxFireCount.x, this.maxFireCount.y))
+					fireCount++;
+					if (fireCount < Random.Range(maxFireCount.x, maxFireCount.y))
 					{
 						changeState("fire");
 					}
@@ -92,7 +91,7 @@ public class NormalBehavior : AbstractBehavior
 			}
 			break;
 		case "run":
-			if (enemyScript.getTimer().startTimer(this.getRandValue(enemyScript.runTime)))
+			if (enemyScript.getTimer().startTimer(getRandValue(enemyScript.runTime)))
 			{
 				enemyScript.getMoveScript().setRandomDirection();
 			}
@@ -120,7 +119,7 @@ public class NormalBehavior : AbstractBehavior
 		// before it walks.
 		default:
 			enemyScript.getMoveScript().setRandomDirection();
-			enemyScript.mTransform.rotation = Quaternion.Euler(new Vector3(0f, (float)UnityEngine.Random.Range(0, 360), 0f));
+			enemyScript.mTransform.rotation = Quaternion.Euler(new Vector3(0f, Random.Range(0, 360), 0f));
 			changeState("walk");
 			break;
 		}
@@ -128,7 +127,7 @@ public class NormalBehavior : AbstractBehavior
 
 	public override void doBuddieDiedAction()
 	{
-		this.fireCount = 0;
+		fireCount = 0;
 		// A firing enemy finishes its burst. A dying one stays dead, including the shot enemy,
 		// which receives its own notice.
 		if (state != "die" && state != "fire")
