@@ -75,11 +75,11 @@ public class EnemyScript : MonoBehaviour
 
 	public void findPlayerAsTarget()
 	{
-		GameObject gameObject = PlayerScript.instance.gameObject;
-		targetTransform = gameObject.transform;
+		GameObject player = PlayerScript.instance.gameObject;
+		targetTransform = player.transform;
 		// This aims 1.2 units above the center of the player's collider, measured from this
 		// enemy's collider center.
-		vectorToTarget = (gameObject.GetComponent<Collider>().bounds.center + new Vector3(0f, 1.2f, 0f) - mTransform.GetComponent<Collider>().bounds.center).normalized;
+		vectorToTarget = (player.GetComponent<Collider>().bounds.center + new Vector3(0f, 1.2f, 0f) - mTransform.GetComponent<Collider>().bounds.center).normalized;
 	}
 
 	public void findAttackTarget()
@@ -99,25 +99,25 @@ public class EnemyScript : MonoBehaviour
 		{
 			return false;
 		}
-		Vector3 vector = mTransform.position + new Vector3(0f, 1.5f, 0f);
-		Vector3 vector2 = targetTransform.position + new Vector3(0f, 1.33f, 0f);
+		Vector3 start = mTransform.position + new Vector3(0f, 1.5f, 0f);
+		Vector3 end = targetTransform.position + new Vector3(0f, 1.33f, 0f);
 		// Range is measured from the eye point to the target's pivot, not to the raised aim point.
-		if (Vector3.Distance(vector, targetTransform.position) <= seeTargetRange)
+		if (Vector3.Distance(start, targetTransform.position) <= seeTargetRange)
 		{
-			Collider component = targetTransform.GetComponent<Collider>();
-			Vector3 normalized = (vector - vector2).normalized;
-			RaycastHit raycastHit;
+			Collider targetCollider = targetTransform.GetComponent<Collider>();
+			Vector3 correction = (start - end).normalized;
+			RaycastHit hit;
 			// The line starts 1.2 units from the eye toward the target. It counts as visible if
 			// nothing is hit, if the hit collider shares the target's tag, or if it is named
 			// "Trigger".
-			Physics.Linecast(vector - normalized * 1.2f, vector2, out raycastHit);
-			if (raycastHit.collider != null && raycastHit.collider.tag != component.tag && raycastHit.collider.name != "Trigger")
+			Physics.Linecast(start - correction * 1.2f, end, out hit);
+			if (hit.collider != null && hit.collider.tag != targetCollider.tag && hit.collider.name != "Trigger")
 			{
-				Debug.Log(raycastHit.collider.name);
-				Debug.DrawLine(vector - normalized * 1.2f, vector2, Color.blue, 5f);
+				Debug.Log(hit.collider.name);
+				Debug.DrawLine(start - correction * 1.2f, end, Color.blue, 5f);
 				return false;
 			}
-			Debug.DrawLine(vector - normalized * 1.2f, vector2, Color.red, 5f);
+			Debug.DrawLine(start - correction * 1.2f, end, Color.red, 5f);
 			return true;
 		}
 		return false;
